@@ -212,8 +212,9 @@ public class CharacterController : MonoBehaviour {
     public void EnablePlayer(bool enable)
     {
         rigidbody2d.velocity = Vector2.zero;
-        // Toggles the component's enabled flag, which is a different thing from
-        // InputController.Enabled; Update checks only the latter.
+        // A disabled InputController no longer runs its Update, so HMove is cleared here or the
+        // character would keep walking while input is off.
+        HMove = 0;
         GetComponent<InputController>().enabled = enable;
     }
 

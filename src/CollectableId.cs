@@ -1,0 +1,7 @@
+public enum CollectableId
+{
+    GoldenDisc,
+    SolarPanel,
+    Antena,
+    Megafono
+}

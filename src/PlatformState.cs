@@ -1,0 +1,5 @@
+public enum PlatformState
+{
+    Normal,
+    Destroyed
+}
