@@ -38,6 +38,7 @@ public class UIDialogController : MonoBehaviour
 	{
 		_dialogActive = true;
 		dialogCount = 0;
+		activeInput = true;
 		dialogBox.gameObject.SetActive(true);
 		autor.gameObject.SetActive(true);
 		autorFrame.gameObject.SetActive(true);

@@ -32,18 +32,14 @@ public abstract class LevelTest
         Assert.True(condition());
     }
 
-    /// <summary>Presses Jump until the open dialog closes, then lets the player land from the jump that the last press makes.</summary>
+    /// <summary>Waits for a dialog, presses Jump until it closes, then lets the player land from the jump that the last
+    /// press makes.</summary>
     protected static void SkipDialog()
     {
+        WaitUntil(() => Dialog.DialogActive);
         for (int i = 0; i < 20 && Dialog.DialogActive; i++) Run("jump 1");
         Assert.False(Dialog.DialogActive);
         Run("wait 60");
-    }
-
-    protected static void SkipIntro()
-    {
-        WaitUntil(() => Dialog.DialogActive);
-        SkipDialog();
     }
 
     /// <summary>Puts the player at (x, y) for the next frame's physics step, to reach far parts of the level quickly.</summary>

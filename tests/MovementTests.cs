@@ -44,7 +44,7 @@ public class MovementTests : LevelTest
     [Fact]
     public void JumpHoldHigherDoubleJumpOnceAndJumpAgainAfterLanding()
     {
-        SkipIntro();
+        SkipDialog();
         float tap = Peak("jump 1");
         Assert.InRange(tap, 1.5f, 2.5f);
         Assert.True(Player.IsGrounded());
