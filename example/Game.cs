@@ -75,10 +75,10 @@ public static class Game
         if (Engine.Scene == 0) return state;
         var game = GameController.Instance;
         var dialog = UIController.Instance.dialogController;
-        var icons = UIController.Instance.GetCollectables().Select(icon => icon.name);
+        string[] icons = UIController.Instance.GetCollectables().Select(icon => icon.name).ToArray();
         return state + $" player={player.transform.position} {(player.IsGrounded() ? "grounded" : "air")}"
             + $" {(player.IsAlive ? "alive" : "dead")} facing={(player.anim.transform.localScale.x < 0 ? "left" : "right")}"
-            + $" cam={Camera.main.transform.position} bar=[{string.Join(",", icons.Concat(Enumerable.Repeat("locked", 4 - icons.Count())))}]"
+            + $" cam={Camera.main.transform.position} bar=[{string.Join(",", icons.Concat(Enumerable.Repeat("locked", 4 - icons.Length)))}]"
             + $" dialog={(dialog.DialogActive ? $"\"{dialog.autor.text}: {dialog.dialog.text}\"" : "-")}"
             + $" music={(game.audiosource.isPlaying ? game.audiosource.clip.name : "-")} door={(puzzle.theDoor.anim.state == "" ? "-" : puzzle.theDoor.anim.state)}"
             + $" ship={(voyager.VoyagerShip.activeSelf ? "on" : "off")} phonograph={(phonograph.phonograph.activeSelf ? "on" : "off")}";

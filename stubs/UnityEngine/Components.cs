@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         /// <summary>The state last played or triggered, for the host to read.</summary>
         public string state = "";
-        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly Dictionary<string, (string message, float length)> events = new Dictionary<string, (string, float)>();
 
         /// <summary>Host data: once the trigger's clip has played for length seconds, the animator's object gets the message.</summary>
