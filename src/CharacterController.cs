@@ -74,9 +74,10 @@ public class CharacterController : MonoBehaviour {
 		float height = capsuleColl2D.size.y;
 		//Raycast colums	
 		for (int i = 0; i < raycastQuantity; i++) {
-			// Every ray uses the same origin, so raycastQuantity only repeats one cast at the
-			// capsule's bottom centre.
-			Vector3 origin = new Vector3 (transform.position.x, capsuleColl2D.bounds.min.y, 0);
+			// The rays are spread distanceBetweenGroundRays pixels apart (100 to a unit, Unity's
+			// default) and centred under the capsule.
+			float offsetX = (i - (raycastQuantity - 1) * 0.5f) * distanceBetweenGroundRays / 100f;
+			Vector3 origin = new Vector3 (transform.position.x + offsetX, capsuleColl2D.bounds.min.y, 0);
 			Debug.DrawRay (origin, Vector3.down * raycastLength, Color.red);
 
 			// Casts against every layer except layer 8, and only colliders tagged "Platforms"

@@ -36,8 +36,8 @@ public class InteractuableSequencePiece : BaseInteractuableObject
             CanActionate = false;
             StartCoroutine(CountToActionateAgain());
             currentIndex++;
-            // Wraps after index 2, so only the first three options are ever reached.
-            if (currentIndex > 2)
+            // Wraps after the last option.
+            if (currentIndex >= options.Length)
                 currentIndex = 0;
 
             SetCurrentOption();

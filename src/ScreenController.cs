@@ -55,8 +55,8 @@ public class ScreenController : MonoBehaviour {
             else if (playerPos.y >= cameraMaxY)
             {
 
-                // Going up uses twice the offset, e.g. 10 + 10 = 20 units at size 5.
-                cameraPos.y = cameraPos.y + (cameraDiametro + (_verticalOffset * 2));
+                // Moves up by the height plus 5, the mirror of the move down, e.g. 10 + 5 = 15 units at size 5.
+                cameraPos.y = cameraPos.y + (cameraDiametro + _verticalOffset);
                 _camera.transform.position = cameraPos;
 
                 playerPos.y = playerPos.y + _verticalOffset;

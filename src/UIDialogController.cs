@@ -115,7 +115,7 @@ public class UIDialogController : MonoBehaviour
 				activeInput = true;
 			}
 			
-			yield return new WaitForFixedUpdate();
+			yield return null;
 		}
 	}
 

@@ -24,6 +24,9 @@ public class DialogTests : LevelTest
         Assert.False(Dialog.DialogActive);
         Assert.True(PlayerInput.enabled);
         Assert.Equal(new Vector3(0, 0, -10), Camera.main.transform.position);
+        // Jump is read after the frame's Update, so the press that closes the dialog does not also make the player jump.
+        Run("wait 10");
+        Assert.Equal(0f, Position.y, 2);
     }
 
     [Fact]

@@ -32,14 +32,13 @@ public abstract class LevelTest
         Assert.True(condition());
     }
 
-    /// <summary>Waits for a dialog, presses Jump until it closes, then lets the player land from the jump that the last
-    /// press makes.</summary>
+    /// <summary>Waits for a dialog, presses Jump until it closes, then lets the camera follow the player again.</summary>
     protected static void SkipDialog()
     {
         WaitUntil(() => Dialog.DialogActive);
         for (int i = 0; i < 20 && Dialog.DialogActive; i++) Run("jump 1");
         Assert.False(Dialog.DialogActive);
-        Run("wait 60");
+        Run("wait 1");
     }
 
     /// <summary>Puts the player at (x, y) for the next frame's physics step, to reach far parts of the level quickly.</summary>

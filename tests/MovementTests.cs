@@ -69,13 +69,15 @@ public class MovementTests : LevelTest
         Run("left 4");
         Assert.Equal(0f, camera.position.x, 3);
 
-        // Below the bottom edge the camera goes down a screen and 5, the player 5; above the top, up a screen and 10.
+        // Past the bottom or top edge the camera goes a screen and 5 that way, the player 5, and both stay there.
         Teleport(0, -5.5f);
         Assert.Equal(-15f, camera.position.y, 3);
         Assert.Equal(-10.5f, Position.y, 1);
         Teleport(0, -9.5f);
-        Assert.Equal(5f, camera.position.y, 3);
+        Assert.Equal(0f, camera.position.y, 3);
         Assert.Equal(-4.5f, Position.y, 1);
+        Run("wait 1");
+        Assert.Equal(0f, camera.position.y, 3);
     }
 
     [Fact]
