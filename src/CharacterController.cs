@@ -36,7 +36,7 @@ public class CharacterController : MonoBehaviour {
 	[HideInInspector]
 	public BaseInteractuableObject interactuableObject;
 
-	public bool IsJunmping { get { return jumping; } }
+	public bool IsJumping { get { return jumping; } }
 
 	public bool IsAlive = true;
 	private bool IsJumpingAnim = false;

@@ -85,6 +85,6 @@ public class UIController : MonoBehaviour
     {
         GameController.Instance.EnablePlayer(false);
         DialogSequence dialogToStart = GameController.Instance.GetDialogFromId(id);
-        dialogController.StartConverstation(dialogToStart.dialogs);
+        dialogController.StartConversation(dialogToStart.dialogs);
     }
 }

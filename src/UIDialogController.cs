@@ -34,7 +34,7 @@ public class UIDialogController : MonoBehaviour
 	/// <summary>
 	/// Expects a non-empty array; an empty one makes StartDialog index past its end.
 	/// </summary>
-	public void StartConverstation(Conversation [] conversation)
+	public void StartConversation(Conversation [] conversation)
 	{
 		_dialogActive = true;
 		dialogCount = 0;
