@@ -71,7 +71,6 @@ public class CharacterController : MonoBehaviour {
 	{
 		RaycastHit2D theHit;
 
-		float height = capsuleColl2D.size.y;
 		//Raycast colums	
 		for (int i = 0; i < raycastQuantity; i++) {
 			// The rays are spread distanceBetweenGroundRays pixels apart (100 to a unit, Unity's
@@ -82,8 +81,7 @@ public class CharacterController : MonoBehaviour {
 
 			// Casts against every layer except layer 8, and only colliders tagged "Platforms"
 			// count as ground.
-			int layerObstacles = 1 << 8;
-			layerObstacles = ~layerObstacles;
+			int layerObstacles = ~(1 << 8);
 			theHit = Physics2D.Raycast (origin, Vector2.down, raycastLength, layerObstacles);
 			if (theHit && theHit.collider.tag.Equals ("Platforms")) {
 				// Landing clears both jump flags, which is what lets the next Jump and DoubleJump

@@ -37,8 +37,7 @@ public class InputController : MonoBehaviour {
 		}
 		else
 		{
-			float h = 0;
-			characterController.HMove = h;
+			characterController.HMove = 0;
 		}
 	}
 }

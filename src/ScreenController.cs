@@ -29,8 +29,8 @@ public class ScreenController : MonoBehaviour {
             Vector3 cameraPos = _camera.transform.position;
             float cameraMinX = cameraPos.x - (cameraWidth * 0.5f);
             float cameraMaxX = cameraPos.x + (cameraWidth * 0.5f);
-            float cameraMinY = cameraPos.y - (cameraSize);
-            float cameraMaxY = cameraPos.y + (cameraSize);
+            float cameraMinY = cameraPos.y - cameraSize;
+            float cameraMaxY = cameraPos.y + cameraSize;
 
             Vector3 playerPos = character.transform.position;
 
@@ -46,7 +46,7 @@ public class ScreenController : MonoBehaviour {
 
                 // Moves down by the height plus 5, and the player by 5, so the player lands inside
                 // the new screen rather than on its edge.
-                cameraPos.y = cameraPos.y - ((cameraDiametro + _verticalOffset));
+                cameraPos.y = cameraPos.y - (cameraDiametro + _verticalOffset);
                 _camera.transform.position = cameraPos;
 
                 playerPos.y = playerPos.y - _verticalOffset;

@@ -21,8 +21,7 @@ public class SpawnController : MonoBehaviour {
 
         for (int i = 0; i < RemovablePlatforms.Length; i++)
         {
-            ResetableObject platform = RemovablePlatforms[i];
-            platform.ResetObject();
+            RemovablePlatforms[i].ResetObject();
         }
     }
 }

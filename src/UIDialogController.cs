@@ -39,7 +39,7 @@ public class UIDialogController : MonoBehaviour
 		_dialogActive = true;
 		dialogCount = 0;
 		activeInput = true;
-		dialogBox.gameObject.SetActive(true);
+		dialogBox.SetActive(true);
 		autor.gameObject.SetActive(true);
 		autorFrame.gameObject.SetActive(true);
 		autorFrame_Frame.gameObject.SetActive(true);
@@ -130,7 +130,7 @@ public class UIDialogController : MonoBehaviour
 		autorFrame.gameObject.SetActive(false);
 		autorFrame_Frame.gameObject.SetActive(false);
 		dialog.gameObject.SetActive(false);
-		dialogBox.gameObject.SetActive(false);
+		dialogBox.SetActive(false);
 		_dialogActive = false;
 		GameController.Instance.EnablePlayer(true);
 	}

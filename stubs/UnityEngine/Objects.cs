@@ -38,7 +38,6 @@ namespace UnityEngine
         internal bool active = true;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
 
         /// <summary>Only a Transform type among the components is taken, as the object's transform.</summary>
         public GameObject(string name, params Type[] components)
