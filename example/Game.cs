@@ -78,7 +78,7 @@ public static class Game
         string[] icons = UIController.Instance.GetCollectables().Select(icon => icon.name).ToArray();
         return state + $" player={player.transform.position} {(player.IsGrounded() ? "grounded" : "air")}"
             + $" {(player.IsAlive ? "alive" : "dead")} facing={(player.anim.transform.localScale.x < 0 ? "left" : "right")}"
-            + $" cam={Camera.main.transform.position} bar=[{string.Join(",", icons.Concat(Enumerable.Repeat("locked", 4 - icons.Length)))}]"
+            + $" cam={Camera.main.transform.position} bar=[{string.Join(",", icons.Concat(Enumerable.Repeat("locked", UIController.Instance.numCollectables - icons.Length)))}]"
             + $" dialog={(dialog.DialogActive ? $"\"{dialog.autor.text}: {dialog.dialog.text}\"" : "-")}"
             + $" music={(game.audiosource.isPlaying ? game.audiosource.clip.name : "-")} door={(puzzle.theDoor.anim.state == "" ? "-" : puzzle.theDoor.anim.state)}"
             + $" ship={(voyager.VoyagerShip.activeSelf ? "on" : "off")} phonograph={(phonograph.phonograph.activeSelf ? "on" : "off")}";
